@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays a clip only if it is not already playing, so repeated triggers never restart or stack it.
+/// </summary>
+public class Sesler : MonoBehaviour
+{
+    public AudioSource[] Audio;
+    public void SesCal(int x)
+    {
+        if (!Audio[x].isPlaying)
+        {
+            Audio[x].Play();
+        }
+    }
+}
