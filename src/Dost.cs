@@ -40,16 +40,17 @@ public class Dost : MonoBehaviour
         Hizi1 = Random.Range(0.2f, 0.4f);
         Hizi2 = Random.Range(0.2f, 0.4f);
 
-        // Random.Range with ints excludes the upper bound, so this multiplies by -1 or 0 only.
+        // Random.Range with ints excludes the upper bound, so this multiplies by -1 or 0; a 0 is
+        // rolled again as a positive speed.
         Hizi2 *= Random.Range(-1, 1);
         Hizi1 *= Random.Range(-1, 1);
         if (Hizi1 == 0)
         {
-            Hizi1 *= 1;
+            Hizi1 = Random.Range(0.2f, 0.4f);
         }
         if (Hizi2 == 0)
         {
-            Hizi2 *= 1;
+            Hizi2 = Random.Range(0.2f, 0.4f);
         }
         yield return new WaitForSecondsRealtime(Sure);
         x = false;

@@ -24,6 +24,7 @@ public class Player : MonoBehaviour
     public int PuanKatsayisi;
     Sesler SesScript;
     public int istiridyesuresi;
+    Coroutine istiridyeSayaci;
     public GameObject Panel;
     
     void Awake()
@@ -168,9 +169,9 @@ public class Player : MonoBehaviour
         }
         if (collision.gameObject.tag == "istiridye")
         {
-            // Each oyster starts a new countdown; an earlier one still running sets the multiplier
-            // back to 1 when it ends.
-            StartCoroutine(Snsayar());
+            // Each oyster starts a new countdown and stops an earlier one still running.
+            if (istiridyeSayaci != null) StopCoroutine(istiridyeSayaci);
+            istiridyeSayaci = StartCoroutine(Snsayar());
             collision.gameObject.GetComponent<istiritye>().StartCoroutine(collision.gameObject.GetComponent<istiritye>().Spawn());
         }
         if (collision.gameObject.tag == "-Balik")

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -140,7 +141,11 @@ public class GameTests
         var fish = All<Dost>()[0];
         Assert.Equal(0.2f, fish.transform.localScale.x);
         Assert.InRange(fish.Sure, 1.5f, 2.5f);
-        Assert.InRange(fish.Hizi1, -0.4f, 0);
+        // Every re-roll swims each way at 0.2 to 0.4, never standing still; some go toward +x or +y.
+        var speeds = new List<float>();
+        for (int i = 0; i < 4; i++, Hold(150)) speeds.AddRange(All<Dost>().SelectMany(f => new[] { f.Hizi1, f.Hizi2 }));
+        Assert.All(speeds, v => Assert.InRange(Math.Abs(v), 0.2f, 0.4f));
+        Assert.Contains(speeds, v => v > 0);
         fish.transform.position = new Vector3(-18, 0, 0);
         Hold(1);
         Assert.InRange(fish.transform.position.x, -15, 14);

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (see Engine.cs): values, services and components that the
 // scripts call. Nothing is drawn or heard; a sound prints a line.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -100,6 +101,13 @@ namespace UnityEngine
         public static int loadedLevel => Engine.scene;
         public static void LoadLevel(int index) => Engine.pendingScene = index;
         public static void Quit() => Engine.Quit = true;
+    }
+
+    // A running coroutine, for StopCoroutine.
+    public class Coroutine
+    {
+        internal readonly IEnumerator routine;
+        internal Coroutine(IEnumerator routine) => this.routine = routine;
     }
 
     public class WaitForSecondsRealtime

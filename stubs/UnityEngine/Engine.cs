@@ -68,7 +68,13 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            Engine.Resume(this, routine);
+            return new Coroutine(routine);
+        }
+
+        public void StopCoroutine(Coroutine routine) => Engine.routines.RemoveAll(r => r.routine == routine.routine);
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.gameTime + time));
     }
@@ -111,7 +117,7 @@ namespace UnityEngine
         internal static List<GameObject> objects = new();
         internal static readonly List<GameObject> destroyed = new();
         internal static readonly List<(MonoBehaviour owner, string method, double due)> invokes = new();
-        static readonly List<(MonoBehaviour owner, IEnumerator routine, double due)> routines = new();
+        internal static readonly List<(MonoBehaviour owner, IEnumerator routine, double due)> routines = new();
         static readonly HashSet<(Component, Component)> touching = new();
 
         public static IReadOnlyList<GameObject> Objects => objects;
