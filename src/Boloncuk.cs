@@ -11,7 +11,7 @@ public class Boloncuk : MonoBehaviour
     public float YanMesafe;
     public float YanHizi;
     public float YanSure;
-    bool Deneme;
+    bool Degisiyor;
     private void Awake()
     {
         StartCoroutine(Destroy());
@@ -23,9 +23,9 @@ public class Boloncuk : MonoBehaviour
         // Reversing YanHizi in Degis every YanSure seconds gives the side-to-side sway.
         transform.Translate(YanHizi * Time.deltaTime, YHizi * Time.deltaTime, 0);
 
-        if (!Deneme)
+        if (!Degisiyor)
         {
-            Deneme = true;
+            Degisiyor = true;
             StartCoroutine(Degis());
         }
         
@@ -37,7 +37,7 @@ public class Boloncuk : MonoBehaviour
         // Realtime wait keeps the bubble swaying and its lifetime counting even when timeScale is
         // 0.
         yield return new WaitForSecondsRealtime(YanSure);
-        Deneme = false;
+        Degisiyor = false;
 
     }
 

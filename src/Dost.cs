@@ -12,10 +12,10 @@ public class Dost : MonoBehaviour
     public float Hizi2;
     public float Sure;
     public float boyut;
-    bool x = false;
+    bool yonDegisiyor = false;
     void Start()
     {
-        StartCoroutine(Yukari());
+        StartCoroutine(YonDegistir());
         // Matches the player's scale only once, at Start; later growth of the player is not
         // followed.
         boyut = GameObject.Find("Player").GetComponent<Player>().transform.localScale.x;
@@ -25,17 +25,18 @@ public class Dost : MonoBehaviour
     void Update()
     {
         transform.Translate(Hizi1 * Time.deltaTime, Hizi2 * Time.deltaTime, 0);
-        // x stays true while Yukari waits, so only one direction change runs at a time.
-        if (!x)
+        // yonDegisiyor stays true while YonDegistir waits, so only one direction change runs at a
+        // time.
+        if (!yonDegisiyor)
         {
-            x = true;
+            yonDegisiyor = true;
             Sure = Random.Range(1.5f, 2.5f);
 
-            StartCoroutine(Yukari());
+            StartCoroutine(YonDegistir());
         }
 
     }
-    IEnumerator Yukari()
+    IEnumerator YonDegistir()
     {
         Hizi1 = Random.Range(0.2f, 0.4f);
         Hizi2 = Random.Range(0.2f, 0.4f);
@@ -53,7 +54,7 @@ public class Dost : MonoBehaviour
             Hizi2 = Random.Range(0.2f, 0.4f);
         }
         yield return new WaitForSecondsRealtime(Sure);
-        x = false;
+        yonDegisiyor = false;
 
 
     }

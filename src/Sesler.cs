@@ -6,11 +6,11 @@ using UnityEngine;
 public class Sesler : MonoBehaviour
 {
     public AudioSource[] Audio;
-    public void SesCal(int x)
+    public void SesCal(int sira)
     {
-        if (!Audio[x].isPlaying)
+        if (!Audio[sira].isPlaying)
         {
-            Audio[x].Play();
+            Audio[sira].Play();
         }
     }
 }

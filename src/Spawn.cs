@@ -13,29 +13,29 @@ public class Spawn : MonoBehaviour
     public float BaloncukSSure;
     public GameObject Dost;
     public int DostSure;
-    bool baloncukbo;
+    bool baloncukBekliyor;
     
     private void Update()
     {
 
-        if (!baloncukbo)
+        if (!baloncukBekliyor)
         {
-            StartCoroutine(BolonSpawn());
+            StartCoroutine(BaloncukSpawn());
             // The flag stays set until the coroutine's wait ends, so only one spawn cycle runs at
             // a time.
-            baloncukbo = !baloncukbo;
+            baloncukBekliyor = !baloncukBekliyor;
      
         }
         
 
     }
 
-    IEnumerator BolonSpawn()
+    IEnumerator BaloncukSpawn()
     {
         // Int Random.Range(7, -7) returns -6..7 here, the larger bound being the exclusive one.
         Instantiate(Baloncuk, new Vector3(Player.position.x + Random.Range(7, -7), -6.7f, -5), Baloncuk.transform.rotation);
         yield return new WaitForSecondsRealtime(BaloncukSSure);
-        baloncukbo = !baloncukbo;
+        baloncukBekliyor = !baloncukBekliyor;
     }
 
 }

@@ -26,12 +26,12 @@ public class Yosun : MonoBehaviour
         }
     }
     /// <summary>
-    /// x is the player's size tier: tier 0 leaves stage 2, tier 1 stage 1, tier 2 stage 0.
+    /// balikBoyut is the player's size tier: tier 0 leaves stage 2, tier 1 stage 1, tier 2 stage 0.
     /// </summary>
-    public void Yedi(int x)
+    public void Yedi(int balikBoyut)
     {
-        Debug.Log(x);
-        if( x== 0)
+        Debug.Log(balikBoyut);
+        if( balikBoyut== 0)
         {
             // Already at that stage means nothing more is eaten, so the sound and reset are
             // skipped.
@@ -45,7 +45,7 @@ public class Yosun : MonoBehaviour
                 Yosunlar[2].SetActive(true);
             }
         }
-        else if( x== 1)
+        else if( balikBoyut== 1)
         {
             if (!Yosunlar[1].activeSelf)
             {
