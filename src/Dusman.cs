@@ -37,7 +37,7 @@ public class Dusman : MonoBehaviour
         {
             transform.localScale = new Vector3(PlayerScript.transform.localScale.x +0.5f, PlayerScript.transform.localScale.x + 0.5f , PlayerScript.transform.localScale.x + 0.5f);
         }
-        Mesafe = Vector3.Distance(transform.position, PlayerTransform.transform.position);
+        Mesafe = Vector3.Distance(transform.position, PlayerTransform.position);
 
         if (!pirana)
         {

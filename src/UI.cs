@@ -28,7 +28,7 @@ public class UI : MonoBehaviour
         if(PlayerScript.oyunbitti)
         {
             // Shows 0 after game over because the oyster countdown keeps running in real time.
-            Sureist.text = 0.ToString();
+            Sureist.text = "0";
         }
         else
         {
